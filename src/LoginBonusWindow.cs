@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using P2T;
-using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 
 /// <summary>

@@ -14,6 +14,7 @@ public class PlayerInputManager : MonoBehaviour {
     ATTACK1,
     ATTACK2,
     FULL_ATTACK,
+    STOP,
   }
 
   public GameObject player;

@@ -3,7 +3,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine.SceneManagement;
-using P2T;
 
 public class TitleManager : MonoBehaviour {
 	

@@ -1,0 +1,4 @@
+public enum PlayerKind {
+	PLAYER1,
+	PLAYER2,
+}

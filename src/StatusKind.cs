@@ -1,0 +1,5 @@
+public enum StatusKind {
+	HP,
+	CHARGE_SPEED,
+	ATTACK,
+}
