@@ -66,7 +66,7 @@ public static class CommonConst {
 	/// <summary>チュートリアルの相手（丸太）．SAUSAGE_DATA_LIST には入らない</summary>
 	public static readonly SausageData TUTORIAL_LOG = new SausageData {
 		No = 0, Name = "Log", Detail = "", Rare = Rare.Common, ShowType = 0, PrefabName = "",
-		MaxHp = 60, Attack = 0, PowerChargeSpeed = 0, SwingPitch = 1f, DestroyCount = 8,
+		MaxHp = 150, Attack = 0, PowerChargeSpeed = 0, SwingPitch = 1f, DestroyCount = 8,
 		SausageSkillName = "", HitSe1 = "Hit_01", HitSe2 = "Hit_09", NpcHpRate = 1f, NpcAttackRate = 1f,
 	};
 
@@ -111,7 +111,7 @@ public static class CommonConst {
 		S(34, "Corndo", Rare.Rare, 1, 284, 109, 54, 4, 2, 30, 25, 0, 0, 0, 0),
 		S(35, "Vienno", Rare.Epic, 1, 347, 100, 72, 1, 0, 0, 20, 0, 0, 0, 0),
 		S(36, "Lukani", Rare.Legendary, 1, 330, 154, 102, 3, 2, 30, 50, 10, 6, 4, 4),
-		S(37, "Brenda", Rare.Epic, 0, 248, 98, 99, 5, 0, 0, 15, 0, 0, 0, 0),
+		S(37, "Brenda", Rare.Epic, 1, 248, 98, 99, 5, 0, 0, 15, 0, 0, 0, 0),
 		S(38, "Blackdog", Rare.Legendary, 0, 309, 151, 96, 2, 1, 0, 20, 10, 6, 4, 4),
 		S(39, "Debrez", Rare.Common, 1, 267, 93, 63, 4, 4, 0, 20, 0, 0, 0, 0),
 		S(40, "Kiritan", Rare.Rare, 1, 301, 104, 72, 0, 0, 0, 0, 0, 0, 0, 0),
