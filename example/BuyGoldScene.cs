@@ -19,7 +19,11 @@ public static class BuyGoldScene
 		bm.coinLabel = Build.Label(ui, "Coin/CoinLabel");
 		bm.gold1000 = Build.Button(ui, "Items/0");
 		bm.goldLabels = new UILabel[5];
-		for (int i = 1; i <= 5; i++) bm.goldLabels[i - 1] = Build.Label(Build.Button(ui, "Items/" + i).gameObject, "Price");
-		Build.Button(ui, "BackBtn");
+		for (int i = 1; i <= 5; i++) {
+			UISprite pack = Build.Button(ui, "Items/" + i);
+			pack.spriteName = "coin_pack";
+			bm.goldLabels[i - 1] = Build.Label(pack.gameObject, "Price");
+		}
+		Build.Button(ui, "BackBtn").spriteName = "back_btn";
 	}
 }

@@ -21,9 +21,11 @@ public static class CollectionScene
 		Build.Add<BoxCollider>(template);
 		Build.Child(template, "Sausage/PlayerSausage");
 		Build.Label(Build.Sprite(template, "RareSprite").gameObject, "RareLabel");
-		GameObject rock = Build.Sprite(template, "Rock").gameObject;
+		UISprite rockSprite = Build.Sprite(template, "Rock");
+		rockSprite.spriteName = "rock";
+		GameObject rock = rockSprite.gameObject;
 		foreach (string rare in new string[] { "Common", "Rare", "Epic", "Legendary" }) Build.Label(rock, rare + "/CountLabel");
-		Build.Button(template, "GetBtn", false);
+		Build.Button(template, "GetBtn", false).spriteName = "get_btn";
 
 		CollectionManager cm = Build.Obj("CollectionManager", ui).AddComponent<CollectionManager>();
 		cm.rockMaterial = new Material();
@@ -35,8 +37,10 @@ public static class CollectionScene
 		cm.rareCountLabel = Build.Label(ui, "Count/RareCount");
 		cm.epicCountLabel = Build.Label(ui, "Count/EpicCount");
 		cm.legendaryCountLabel = Build.Label(ui, "Count/LegendaryCount");
-		cm.allowLeft = Build.Sprite(ui, "AllowLeft").gameObject;
-		cm.allowRight = Build.Sprite(ui, "AllowRight").gameObject;
+		UISprite left = Build.Sprite(ui, "AllowLeft"), right = Build.Sprite(ui, "AllowRight");
+		left.spriteName = right.spriteName = "arrow";
+		cm.allowLeft = left.gameObject;
+		cm.allowRight = right.gameObject;
 		cm.coinLabel = Build.Label(ui, "Coin/CoinLabel");
 
 		// Detail window, shown when an owned fighter is picked
@@ -46,9 +50,9 @@ public static class CollectionScene
 		dw.collectionManager = cm;
 		dw.nameLabel = Build.Label(win, "NameLabel");
 		dw.detail = Build.Label(win, "Detail");
-		dw.life = Build.Sprite(win, "LifeGauge");
-		dw.speed = Build.Sprite(win, "SpeedGauge");
-		dw.power = Build.Sprite(win, "PowerGauge");
+		dw.life = GachaScene.Gauge(win, "LifeGauge");
+		dw.speed = GachaScene.Gauge(win, "SpeedGauge");
+		dw.power = GachaScene.Gauge(win, "PowerGauge");
 		dw.lifeLabel = Build.Label(win, "LifeValue");
 		dw.speedLabel = Build.Label(win, "SpeedValue");
 		dw.powerLabel = Build.Label(win, "PowerValue");
@@ -63,7 +67,9 @@ public static class CollectionScene
 		dw.coinLabel = Build.Label(win, "Coin/CoinLabel");
 		dw.collectionCoinLabel = cm.coinLabel;
 		dw.listScrollViewTran = list.transform;
-		dw.updateBtn = Build.Button(win, "UpdateBtn").gameObject;
+		UISprite update = Build.Button(win, "UpdateBtn");
+		update.spriteName = "update_btn";
+		dw.updateBtn = update.gameObject;
 		dw.updateLabel = Build.Label(dw.updateBtn, "UpdateLabel");
 		Build.Child(win, "ParticlePosition");
 		GameObject lvUp = Build.Obj("LvUpParticle");

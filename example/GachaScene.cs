@@ -12,6 +12,13 @@ public static class GachaScene
 		return go;
 	}
 
+	public static UISprite Gauge(GameObject parent, string path)
+	{
+		UISprite s = Build.Sprite(parent, path);
+		s.spriteName = "gauge";
+		return s;
+	}
+
 	// Idle --StartZoomOut--> ZoomOut (shake) -> Falling (drops the fighter) -> ZoomIn (ZoomInAnim waits for its end).
 	static RuntimeAnimatorController CameraController()
 	{
@@ -72,19 +79,27 @@ public static class GachaScene
 		GameObject ui = Build.Obj("UI Root");
 		GameObject panel = Build.Obj("Panel", ui);
 		gm.coinLabel = Build.Label(panel, "Coin/CoinLabel");
-		gm.playGachaBtn = Build.Button(panel, "PlayGachaBtn").gameObject;
-		Build.Child(gm.playGachaBtn, "Hand", false);
-		gm.goTitleBtn = Build.Button(panel, "GoTitleBtn").gameObject;
-		gm.skipBtn = Build.Button(panel, "SkipBtn", false).gameObject;
+		UISprite play = Build.Button(panel, "PlayGachaBtn");
+		play.spriteName = "gacha_btn";
+		gm.playGachaBtn = play.gameObject;
+		Build.Sprite(gm.playGachaBtn, "Hand", false).spriteName = "hand";
+		UISprite back = Build.Button(panel, "GoTitleBtn");
+		back.spriteName = "back_btn";
+		gm.goTitleBtn = back.gameObject;
+		UISprite skip = Build.Button(panel, "SkipBtn", false);
+		skip.spriteName = "skip_btn";
+		gm.skipBtn = skip.gameObject;
 		gm.rateLabel = Build.Label(panel, "RateLabel");
 		GameObject result = gm.resultObj = Build.Child(panel, "Result");
-		gm.newObj = Build.Sprite(result, "New").gameObject;
+		UISprite isNew = Build.Sprite(result, "New");
+		isNew.spriteName = "new";
+		gm.newObj = isNew.gameObject;
 		gm.nameLabel = Build.Label(result, "NameLabel");
 		gm.rareSprite = Build.Sprite(result, "RareSprite");
 		gm.rareLabel = Build.Label(result, "RareSprite/RareLabel");
-		gm.life = Build.Sprite(result, "LifeGauge");
-		gm.speed = Build.Sprite(result, "SpeedGauge");
-		gm.power = Build.Sprite(result, "PowerGauge");
+		gm.life = Gauge(result, "LifeGauge");
+		gm.speed = Gauge(result, "SpeedGauge");
+		gm.power = Gauge(result, "PowerGauge");
 		gm.lifeLabel = Build.Label(result, "LifeValue");
 		gm.speedLabel = Build.Label(result, "SpeedValue");
 		gm.powerLabel = Build.Label(result, "PowerValue");

@@ -33,7 +33,7 @@ public static class Play
 				case "press": Press(Int(w, 1), Num(w, 2)); break;
 				case "center": Center(Int(w, 1), Int(w, 2)); break;
 				case "wait": Run(Num(w, 1)); break;
-				case "key": Host.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), Arg(w, 1), true)); Frame(); break;
+				case "key": Host.PressKey(Key(Arg(w, 1))); Frame(); break;
 				case "seed": UnityEngine.Random.InitState(Int(w, 1)); break;
 				case "show": Show(); break;
 				default: throw new CommandError("unknown command " + w[0]);
@@ -68,6 +68,13 @@ public static class Play
 		float v;
 		if (!float.TryParse(Arg(w, i), NumberStyles.Float, CultureInfo.InvariantCulture, out v)) throw new CommandError("not a number: " + w[i]);
 		return v;
+	}
+
+	static KeyCode Key(string name)
+	{
+		KeyCode key;
+		if (!Enum.TryParse(name, true, out key) || !Enum.IsDefined(typeof(KeyCode), key)) throw new CommandError("no key " + name);
+		return key;
 	}
 
 	static IEnumerable<GameObject> Active()

@@ -13,8 +13,9 @@ public static class SettingScene
 		sm.soundLabel = Build.Label(ui, "SoundBtn/Label");
 		sm.reminderLabel = Build.Label(ui, "ReminderBtn/Label");
 		sm.languageLabel = Build.Label(ui, "LanguageBtn/Label");
-		foreach (string btn in new string[] { "SoundBtn", "ReminderBtn", "LanguageBtn", "CreditBtn", "BackBtn" }) Build.Button(ui, btn);
-		sm.creditRollBtn = Build.Button(ui, "CreditRollBtn").gameObject;
+		foreach (string btn in new string[] { "SoundBtn", "ReminderBtn", "LanguageBtn", "CreditBtn", "BackBtn", "CreditRollBtn" })
+			Build.Button(ui, btn).spriteName = "btn";
+		sm.creditRollBtn = ui.transform.Find("CreditRollBtn").gameObject;
 
 		// Language picker: a row template under the scroll view, copied once per language on first show
 		GameObject lang = sm.languageSelectWindow = Build.Child(ui, "LanguageSelectWindow", false);

@@ -49,7 +49,7 @@ public static class TitleScene
 		tm.crown.GetComponent<UISprite>().spriteName = "crown";
 		Build.Sprite(root, "Crown/Glow", false).spriteName = "glow";
 
-		GameObject news = Build.Obj("NewsWindow", root, false);
+		GameObject news = tm.newsWindow = Build.Obj("NewsWindow", root, false);
 		NewsWindowManager nwm = news.AddComponent<NewsWindowManager>();
 		nwm.newsParent = Build.Child(news, "Grid").transform;
 		GameObject item = new GameObject("News");
@@ -58,7 +58,7 @@ public static class TitleScene
 		nwm.newsPrefab = Host.Asset(item);
 		Btn(news, "CloseBtn", "close_btn");
 
-		GameObject mode = Build.Obj("ModeSelectWindow", root, false);
+		GameObject mode = tm.modeSelectWindow = Build.Obj("ModeSelectWindow", root, false);
 		mode.AddComponent<ModeSelectWindowManager>();
 		Btn(mode, "LegacyModeBtn", "legacy_mode_btn");
 		Btn(mode, "OpenModeBtn", "open_mode_btn");

@@ -28,8 +28,11 @@ public static class TreasureScene
 		move.camera3d = camera3d;
 		move.camera2d = camera2d;
 		tm.getCoinLabel = Build.Label(ui, "GetCoinLabel");
-		tm.goGachaBtn = Build.Button(ui, "GoGachaBtn", false).gameObject;
-		Build.Child(tm.goGachaBtn, "Hand");
-		tm.goTitleBtn = Build.Button(ui, "GoTitleBtn", false).gameObject;
+		UISprite gacha = Build.Button(ui, "GoGachaBtn", false), back = Build.Button(ui, "GoTitleBtn", false);
+		gacha.spriteName = "gacha_btn";
+		back.spriteName = "back_btn";
+		tm.goGachaBtn = gacha.gameObject;
+		Build.Sprite(tm.goGachaBtn, "Hand").spriteName = "hand";
+		tm.goTitleBtn = back.gameObject;
 	}
 }

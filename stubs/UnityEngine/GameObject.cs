@@ -45,15 +45,6 @@ namespace UnityEngine
 			}
 		}
 
-		internal GameObject Root
-		{
-			get {
-				Transform t = m_Transform;
-				while (!(t.m_Parent is null)) t = t.m_Parent;
-				return t.m_GameObject;
-			}
-		}
-
 		internal bool IsAsset
 		{
 			get {
