@@ -137,7 +137,7 @@ public static class CommonConst {
 			HitSe1 = "Hit_01", HitSe2 = r < 3 ? "Hit_09" : "Hit_03",
 			AttackAction1 = "attack1", AttackAction2 = "attack2",
 			Attack1MoveValue = 0f, Attack2MoveValue = 0.5f,
-			NpcHpRate = 0.8f + 0.1f * r, NpcAttackRate = 0.7f + 0.1f * r,
+			NpcHpRate = 0.5f + 0.1f * r, NpcAttackRate = 0.3f + 0.1f * r,
 			NeedCommonCount = needCommon, NeedRareCount = needRare, NeedEpicCount = needEpic, NeedLegendaryCount = needLegendary,
 		};
 	}

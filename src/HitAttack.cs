@@ -330,7 +330,7 @@ public class HitAttack : MonoBehaviour
         }
         else
         {
-            if (CommonConst.SAUSAGE_DATA_LIST[GameMain.player2Sausage].No == 37)
+            if (CommonConst.SAUSAGE_DATA_LIST[GameMain.player1Sausage].No == 37)
             {
                 ManagerBase<BattleManager>.Instance.player1InputManager.Sausage.
                     transform.parent.parent.parent.parent.GetComponent<Animator>().SetTrigger("ko");
@@ -345,9 +345,9 @@ public class HitAttack : MonoBehaviour
             exploderObject.TargetFragments = CommonConst.SAUSAGE_DATA_LIST[GameMain.player2Sausage].DestroyCount;
         }
 
-        // This checks player 1's sausage even when player 2 lost. It assumes obj sits three levels
-        // below an Animator.
-        if (GameMain.playMode != PlayMode.TUTORIAL && CommonConst.SAUSAGE_DATA_LIST[GameMain.player1Sausage].No != 37)
+        // This checks the sausage of the side that fell, which sits three levels below an Animator
+        // unless it is No 37 on its own rig.
+        if (GameMain.playMode != PlayMode.TUTORIAL && CommonConst.SAUSAGE_DATA_LIST[this.gameObject.tag == "Player" ? GameMain.player2Sausage : GameMain.player1Sausage].No != 37)
         {
             obj.transform.parent.parent.parent.GetComponent<Animator>().SetBool("Lose", true);
         }

@@ -18,8 +18,8 @@ public class SettingManager : MonoBehaviour {
 		SetLanguage ();
 		UpdateBtn ();
 
-		// The credit roll button only appears once character 25 is owned.
-		if(ManagerBase<PlayerData>.Instance.GetSausageCount(25) > 0){
+		// The credit roll button only appears once the ending's character (No 26, index 25 below) is owned.
+		if(ManagerBase<PlayerData>.Instance.GetSausageCount(26) > 0){
 			creditRollBtn.SetActive (true);
 		}else{
 			creditRollBtn.SetActive (false);
