@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.Purchasing;
 
 // The Title scene: menu buttons, news and mode windows, the debug panel, the store; the login bonus window prefab.
 public static class TitleScene
@@ -19,10 +18,6 @@ public static class TitleScene
 
 	static void Make()
 	{
-		string[] ids = { "coin_1000", "coin_7000", "coin_20000", "coin_50000", "coin_150000" };
-		string[] prices = { "¥120", "¥600", "¥1,200", "¥2,400", "¥6,000" };
-		for (int i = 0; i < ids.Length; i++) StoreCatalogue.Prices[ids[i]] = prices[i];
-
 		GameObject root = Build.Obj("Title");
 		TitleManager tm = root.AddComponent<TitleManager>();
 		tm.sausageTailRigid = Build.Comp<Rigidbody>(root, "Sausage/tail");

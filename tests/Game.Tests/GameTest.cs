@@ -61,6 +61,12 @@ public abstract class GameTest : IDisposable
 		Host.LoadScene("Title");
 	}
 
+	/// <summary>Today's login bonus is already claimed, so Title does its slide-in, news and crown.</summary>
+	protected static void ClaimTodaysLoginBonus()
+	{
+		PlayerPrefs.SetString("LoginBonus2", "1:" + DateTime.Now.ToString("yyyy/MM/dd"));
+	}
+
 	protected void Cmd(params string[] lines)
 	{
 		foreach (string line in lines) Play.Command(line);
