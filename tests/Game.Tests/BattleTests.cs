@@ -144,6 +144,18 @@ public class BattleTests : GameTest
 	}
 
 	[Fact]
+	public void AQuickHitDrainsHalfTheSpentChargeFromTheTarget()
+	{
+		BattleManager bm = StartBattle(PlayMode.BATTLE_MODE, GameMode.NORMAL, 1, 2);
+		bm.player2InputManager.gameObject.SendMessage("OnPress", true);
+		Play.Run(2f);
+		Assert.Equal(bm.player2InputManager.MaxPower, bm.player2InputManager.Power);
+		Cmd("press 1 0.3");
+		Assert.Equal(BattleManager.GameState.PLAY, bm.gameState);
+		Assert.Equal(100f - Mathf.CeilToInt(bm.player1InputManager.PrevPower / 2f), bm.player2InputManager.Power);
+	}
+
+	[Fact]
 	public void AFallenFighterOnTheCollaboRigLosesWithoutAFault()
 	{
 		BattleManager bm = StartBattle(PlayMode.BATTLE_MODE, GameMode.NORMAL, 1, 37);
