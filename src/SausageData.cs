@@ -76,10 +76,7 @@ public class SausageData {
 	/// スキル効果(%)．育成モードのプレイヤーは保存されたレベル、それ以外は npcLv のレベルで計算する．
 	/// </summary>
 	public int CalcSkillValue(bool isPlayer, int npcLv = 0) {
-		int lv = npcLv;
-		if(isPlayer) {
-			lv = GameMain.gameMode == GameMode.UPDATE ? PlayerData.Instance.GetSausageLevel(No) : 0;
-		}
+		int lv = isPlayer ? PlayerLevel() : npcLv;
 		return SkillValue + lv * SKILL_UP_VALUE;
 	}
 
@@ -97,7 +94,12 @@ public class SausageData {
 	}
 
 	private int CalcPlayerValue(StatusKind kind) {
-		return CalcValue(kind, GameMain.gameMode == GameMode.UPDATE ? PlayerData.Instance.GetSausageLevel(No) : 0);
+		return CalcValue(kind, PlayerLevel());
+	}
+
+	/// <summary>育成モードではプレイヤーの保存されたレベル、それ以外は0</summary>
+	private int PlayerLevel() {
+		return GameMain.gameMode == GameMode.UPDATE ? PlayerData.Instance.GetSausageLevel(No) : 0;
 	}
 
 	private int CalcNpcValue(StatusKind kind, int lv) {
