@@ -16,7 +16,8 @@ public static class Fighters
 		Host.RegisterPrefab("Prefabs/Sausage/party3", party3);
 	}
 
-	/// <summary>A new scene placeholder of fighter No: [0] Armature/tail (Rigidbody), body (struck), effect (inactive).</summary>
+	/// <summary>A new scene placeholder of fighter No: [0] Armature/tail (Rigidbody), body (struck), effect (inactive,
+	/// its particles shrunk by SausageEffectController in Select and Collection).</summary>
 	public static GameObject Create(int no)
 	{
 		string path = CommonConst.SAUSAGE_DATA_LIST[no - 1].PrefabName;
@@ -26,12 +27,16 @@ public static class Fighters
 		Build.Add<MeshRenderer>(body);
 		GameObject effect = Build.Child(root, "effect", false);
 		Build.Add<ParticleSystem>(effect);
+		Build.Add<ParticleScaler>(effect);
 		SausageSetting setting = root.AddComponent<SausageSetting>();
 		setting.sausageNo = no;
 		setting.mesh = new GameObject[] { body };
 		setting.particle = new GameObject[] { effect };
 		setting.tailRigid = tail;
 		setting.hitRigid = tail;
+		SausageEffectController effects = root.AddComponent<SausageEffectController>();
+		effects.particleList = new GameObject[] { effect };
+		effects.collectionParticleList = new GameObject[0];
 		if (no == 26) Build.Comp<ParticleSystem>(root, "BurningSalami/joint3/WFXMR_Fire Natural Circle (No Smoke)");
 		if (no == 33) Build.Child(root, "Americandog/americandog/kushi", false);
 		if (no == 40) Build.Child(root, "kiritanpo");

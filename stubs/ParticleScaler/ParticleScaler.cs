@@ -1,4 +1,4 @@
-// Stand-in for Particle Scaler (ParticleScaler): scales the start size of the child particle systems.
+// Stand-in for Particle Scaler (ParticleScaler): scales the start size of the particle systems under it, inactive ones too.
 using UnityEngine;
 
 public class ParticleScaler : MonoBehaviour
@@ -12,7 +12,7 @@ public class ParticleScaler : MonoBehaviour
 
 	public void ScaleShurikenSystems(float scaleFactor)
 	{
-		foreach (ParticleSystem system in GetComponentsInChildren<ParticleSystem>()) system.startSize *= scaleFactor;
+		foreach (ParticleSystem system in GetComponentsInChildren<ParticleSystem>(true)) system.startSize *= scaleFactor;
 		particleScale *= scaleFactor;
 	}
 }
