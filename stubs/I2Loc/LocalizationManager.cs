@@ -1,5 +1,6 @@
 // Stand-in for I2 Localization (I2.Loc.LocalizationManager): terms read from Resources/I2Languages.csv
-// (header "Key,<language>,<language>...", one row per term, quoted fields with "" escapes).
+// (header "Key,<language>,<language>...", one row per term, quoted fields with "" escapes). The language last
+// set is kept across restarts in PlayerPrefs (key "I2 Language") and started in; with none kept, the first column.
 using System.Collections.Generic;
 using System.Text;
 using UnityEngine;
@@ -10,12 +11,17 @@ namespace I2.Loc
 	{
 		static List<string> languages;
 		static Dictionary<string, string[]> terms;
-		static string currentLanguage;
+		const string KEY_LANGUAGE = "I2 Language";
 
 		// Default: the first language column. Unknown languages are ignored, as I2 does.
 		public static string CurrentLanguage {
-			get { Load(); return currentLanguage; }
-			set { Load(); if (languages != null && languages.Contains(value)) currentLanguage = value; }
+			get {
+				Load();
+				if (languages == null || languages.Count == 0) return null;
+				string kept = PlayerPrefs.GetString(KEY_LANGUAGE, null);
+				return languages.Contains(kept) ? kept : languages[0];
+			}
+			set { Load(); if (languages != null && languages.Contains(value)) PlayerPrefs.SetString(KEY_LANGUAGE, value); }
 		}
 
 		// The term's text in the current language; null when the term is unknown.
@@ -24,7 +30,7 @@ namespace I2.Loc
 			Load();
 			string[] row;
 			if (terms == null || Term == null || !terms.TryGetValue(Term, out row)) return null;
-			int column = languages.IndexOf(currentLanguage) + 1;
+			int column = languages.IndexOf(CurrentLanguage) + 1;
 			return column < row.Length ? row[column] : "";
 		}
 
@@ -41,7 +47,6 @@ namespace I2.Loc
 				if (rows[i].Count == 1 && rows[i][0] == "") continue;
 				terms[rows[i][0]] = rows[i].ToArray();
 			}
-			if (currentLanguage == null && languages.Count > 0) currentLanguage = languages[0];
 		}
 
 		static List<List<string>> ParseCsv(string text)

@@ -34,7 +34,6 @@ public abstract class GameTest : IDisposable
 		GameMain.loginBonuTreasureCoin = 0;
 		CommonConst.LOGIN_BONUS_LIST.Clear();
 		CommonConst.NEWS_LIST.Clear();
-		I2.Loc.LocalizationManager.CurrentLanguage = "English";
 		NativeToolkit.Scheduled.Clear();
 		Scenes.RegisterAll();
 	}

@@ -54,6 +54,33 @@ public class SettingsNewsBonusTests : GameTest
 		Assert.Equal("Title", Scene);
 	}
 
+	[Fact]
+	public void TheChosenLanguageIsKeptAcrossARestart()
+	{
+		string file = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid() + ".prefs");
+		try
+		{
+			Host.PrefsFile = file;
+			StartVeteran(0);
+			foreach (var (row, prefs, day, news) in new[] { ("0", file, "1 Day", "Login bonus"), ("1", file, "1日目", "ログインボーナス"), ("1", null, "1 Day", "Login bonus") })
+			{
+				Cmd("wait 1", "call TitleManager SettingBtnClick", "wait 1", "call SettingManager ChangeLanguage", "call LanguageSelectManager SelectLanguage " + row);
+				Host.Reset();
+				Host.PrefsFile = prefs;
+				Host.WwwFolder = Path.Combine(Root, "stubs", "www");
+				GameMain.isMasterLoad = false;
+				CommonConst.LOGIN_BONUS_LIST.Clear();
+				CommonConst.NEWS_LIST.Clear();
+				Scenes.RegisterAll();
+				StartVeteran(0);
+				Cmd("wait 1");
+				Assert.Equal(day, Find<LoginBonusWindow>().bonusObjTran[0].Find("Label").GetComponent<UILabel>().text);
+				Assert.Contains(CommonConst.NEWS_LIST, n => n.Title == news);
+			}
+		}
+		finally { File.Delete(file); }
+	}
+
 	[Theory]
 	[InlineData(25, false)]
 	[InlineData(26, true)]
