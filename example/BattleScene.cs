@@ -16,9 +16,9 @@ public static class BattleScene
 		return s;
 	}
 
-	public static UISprite Btn(GameObject parent, string path, string sprite, bool active = true)
+	public static UISprite Btn(GameObject parent, string path, string sprite, string onClick, bool active = true)
 	{
-		UISprite s = Build.Button(parent, path, active);
+		UISprite s = Build.Button(parent, path, onClick, active);
 		s.spriteName = sprite;
 		return s;
 	}
@@ -84,7 +84,7 @@ public static class BattleScene
 		Build.Add<TweenAlpha>(ready.gameObject);
 		Build.Add<TweenScale>(Spr(bm.readyObj, "Fight", "fight").gameObject);
 		bm.bossReadyObj = Spr(ui, "BossReady", "boss_ready", false).gameObject;
-		bm.backBtn = Btn(ui, "BackBtn", "back_btn", false).gameObject;
+		bm.backBtn = Btn(ui, "BackBtn", "back_btn", "BattleManager.BackBtn", false).gameObject;
 		bm.bossGaugeObj = Build.Obj("BossGauge", ui, false);
 		bm.bossGauge = Spr(bm.bossGaugeObj, "Gauge", "boss_gauge");
 		bm.tutorial1p = Spr(ui, "Tutorial1p", "tutorial_1p", false).gameObject;
@@ -94,27 +94,27 @@ public static class BattleScene
 		Build.Label(bm.gameWinObj, "WinCount");
 		Build.Label(bm.gameWinObj, "CoinCount", false);
 		Spr(bm.gameWinObj, "Coin", "coin", false);
-		Btn(bm.gameWinObj, "TitleBtn", "title_btn", false);
+		Btn(bm.gameWinObj, "TitleBtn", "title_btn", "BattleManager.GoTitle", false);
 
 		bm.gameLoseObj = Build.Obj("GameLose", ui, false);
 		Spr(bm.gameLoseObj, "Sprite", "lose");
-		Btn(bm.gameLoseObj, "SkipBtn", "skip_btn");
-		Btn(bm.gameLoseObj, "RetryBtn", "retry_btn");
+		Btn(bm.gameLoseObj, "SkipBtn", "skip_btn", "BattleManager.ShowGameOver");
+		Btn(bm.gameLoseObj, "RetryBtn", "retry_btn", "BattleManager.Retry");
 
 		bm.gameOverObj = Build.Obj("GameOver", ui, false);
 		Spr(bm.gameOverObj, "Sprite", "gameover");
 		Build.Label(bm.gameOverObj, "WinCount");
-		GameObject box = Btn(bm.gameOverObj, "GoTreasureBox", "coin_g_icon_n").gameObject;
+		GameObject box = Btn(bm.gameOverObj, "GoTreasureBox", "coin_g_icon_n", "BattleManager.GoTreasureBox").gameObject;
 		Build.Label(box, "TimeLabel");
 		Spr(box, "Title", "coin_g_title");
-		Btn(bm.gameOverObj, "GoGacha", "sausage_g_icon_n");
-		Btn(bm.gameOverObj, "TitleBtn", "title_btn");
-		Btn(bm.gameOverObj, "ShareBtn", "share_btn");
-		Btn(bm.gameOverObj, "ReaderBoardBtn", "ranking_btn");
+		Btn(bm.gameOverObj, "GoGacha", "sausage_g_icon_n", "BattleManager.GoGacha");
+		Btn(bm.gameOverObj, "TitleBtn", "title_btn", "BattleManager.GoTitle");
+		Btn(bm.gameOverObj, "ShareBtn", "share_btn", "BattleManager.ShareScore");
+		Btn(bm.gameOverObj, "ReaderBoardBtn", "ranking_btn", "BattleManager.RederBordBtnClick");
 
 		bm.gameTutorialWinObj = Build.Obj("TutorialWin", ui, false);
-		Btn(bm.gameTutorialWinObj, "CoinGacha", "coin_g_icon_n");
-		Btn(bm.gameTutorialWinObj, "TitleBtn", "title_btn");
+		Btn(bm.gameTutorialWinObj, "CoinGacha", "coin_g_icon_n", "BattleManager.GoTreasureBox");
+		Btn(bm.gameTutorialWinObj, "TitleBtn", "title_btn", "BattleManager.GoTitle");
 
 		bm.game1pWin = WinPanel(ui, "Game1pWin", "1p_win");
 		bm.game2pWin = WinPanel(ui, "Game2pWin", "2p_win");
@@ -125,15 +125,15 @@ public static class BattleScene
 	{
 		GameObject panel = Build.Obj(name, ui, false);
 		Build.Add<TweenScale>(Spr(panel, "Sprite", sprite).gameObject);
-		Btn(panel, "TitleBtn", "title_btn");
-		Btn(panel, "RetryBtn", "retry_btn");
+		Btn(panel, "TitleBtn", "title_btn", "BattleManager.GoTitle");
+		Btn(panel, "RetryBtn", "retry_btn", "BattleManager.BattleModeRetry");
 		return panel;
 	}
 
 	/// <summary>A player's touch area: the collider pressed, with its PlayerInputManager.</summary>
 	static PlayerInputManager Touch(GameObject ui, string name, PlayerKind kind, GameObject holder, Vector3 pos, Vector3 dir)
 	{
-		GameObject touch = Build.Button(ui, name).gameObject;
+		GameObject touch = Build.Button(ui, name, null).gameObject;
 		PlayerInputManager pim = touch.AddComponent<PlayerInputManager>();
 		pim.playerKind = kind;
 		pim.player = holder;

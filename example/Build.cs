@@ -47,11 +47,12 @@ public static class Build
 		return Comp<UISprite>(parent, path, active);
 	}
 
-	/// <summary>A sprite button with the collider NGUI clicks through.</summary>
-	public static UISprite Button(GameObject parent, string path, bool active = true)
+	/// <summary>A sprite button with the collider NGUI clicks through, calling the onClick handlers (ClickTarget).</summary>
+	public static UISprite Button(GameObject parent, string path, string onClick, bool active = true)
 	{
 		UISprite s = Sprite(parent, path, active);
 		Add<BoxCollider>(s.gameObject);
+		if (onClick != null) Add<ClickTarget>(s.gameObject).onClick = onClick;
 		return s;
 	}
 }

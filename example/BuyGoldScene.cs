@@ -17,13 +17,13 @@ public static class BuyGoldScene
 		GameObject ui = Build.Obj("UI Root");
 		BuyGoldManager bm = ui.AddComponent<BuyGoldManager>();
 		bm.coinLabel = Build.Label(ui, "Coin/CoinLabel");
-		bm.gold1000 = Build.Button(ui, "Items/0");
+		bm.gold1000 = Build.Button(ui, "Items/0", "BuyGoldManager.PlayMovie BuyGoldManager.OnClickItem BuyGoldManager.PurchaseCoins");
 		bm.goldLabels = new UILabel[5];
 		for (int i = 1; i <= 5; i++) {
-			UISprite pack = Build.Button(ui, "Items/" + i);
+			UISprite pack = Build.Button(ui, "Items/" + i, "BuyGoldManager.OnClickItem BuyGoldManager.PurchaseCoins");
 			pack.spriteName = "coin_pack";
 			bm.goldLabels[i - 1] = Build.Label(pack.gameObject, "Price");
 		}
-		Build.Button(ui, "BackBtn").spriteName = "back_btn";
+		Build.Button(ui, "BackBtn", "BuyGoldManager.BackBtnClick").spriteName = "back_btn";
 	}
 }

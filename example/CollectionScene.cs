@@ -19,13 +19,14 @@ public static class CollectionScene
 		list.AddComponent<UIPanel>().width = 1000;
 		GameObject template = Build.Child(ui, "Template");
 		Build.Add<BoxCollider>(template);
+		Build.Add<ClickTarget>(template).onClick = "CollectionManager.SelectSausage";
 		Build.Child(template, "Sausage/PlayerSausage");
 		Build.Label(Build.Sprite(template, "RareSprite").gameObject, "RareLabel");
 		UISprite rockSprite = Build.Sprite(template, "Rock");
 		rockSprite.spriteName = "rock";
 		GameObject rock = rockSprite.gameObject;
 		foreach (string rare in new string[] { "Common", "Rare", "Epic", "Legendary" }) Build.Label(rock, rare + "/CountLabel");
-		Build.Button(template, "GetBtn", false).spriteName = "get_btn";
+		Build.Button(template, "GetBtn", "CollectionManager.SelectSausage", false).spriteName = "get_btn";
 
 		CollectionManager cm = Build.Obj("CollectionManager", ui).AddComponent<CollectionManager>();
 		cm.rockMaterial = new Material();
@@ -67,7 +68,7 @@ public static class CollectionScene
 		dw.coinLabel = Build.Label(win, "Coin/CoinLabel");
 		dw.collectionCoinLabel = cm.coinLabel;
 		dw.listScrollViewTran = list.transform;
-		UISprite update = Build.Button(win, "UpdateBtn");
+		UISprite update = Build.Button(win, "UpdateBtn", "DetailWindowManager.UpdateSausageClick");
 		update.spriteName = "update_btn";
 		dw.updateBtn = update.gameObject;
 		dw.updateLabel = Build.Label(dw.updateBtn, "UpdateLabel");

@@ -79,14 +79,14 @@ public static class GachaScene
 		GameObject ui = Build.Obj("UI Root");
 		GameObject panel = Build.Obj("Panel", ui);
 		gm.coinLabel = Build.Label(panel, "Coin/CoinLabel");
-		UISprite play = Build.Button(panel, "PlayGachaBtn");
+		UISprite play = Build.Button(panel, "PlayGachaBtn", "GachaManager.PlayGachaClick");
 		play.spriteName = "gacha_btn";
 		gm.playGachaBtn = play.gameObject;
 		Build.Sprite(gm.playGachaBtn, "Hand", false).spriteName = "hand";
-		UISprite back = Build.Button(panel, "GoTitleBtn");
+		UISprite back = Build.Button(panel, "GoTitleBtn", "GachaManager.GoTitle");
 		back.spriteName = "back_btn";
 		gm.goTitleBtn = back.gameObject;
-		UISprite skip = Build.Button(panel, "SkipBtn", false);
+		UISprite skip = Build.Button(panel, "SkipBtn", "GachaManager.SkipClick", false);
 		skip.spriteName = "skip_btn";
 		gm.skipBtn = skip.gameObject;
 		gm.rateLabel = Build.Label(panel, "RateLabel");

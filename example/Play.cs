@@ -106,15 +106,28 @@ public static class Play
 			m = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
 				.FirstOrDefault(x => x.Name == name && x.GetParameters().Length == argc);
 		if (m == null) throw new CommandError(c.GetType().Name + " has no method " + name + " taking " + argc + " argument(s)");
-		object[] args = argc == 0 ? new object[0] : new object[] { Convert(w[3], m.GetParameters()[0].ParameterType, c) };
+		List<GameObject> buttons = Host.SceneObjects.Where(o => o.GetComponent<ClickTarget>() != null && o.GetComponent<ClickTarget>().Calls(c, name)).ToList();
+		object[] args = argc == 0 ? new object[0] : new object[] { Convert(w[3], m.GetParameters()[0].ParameterType, c, buttons) };
+		if (buttons.Count > 0) Tap(buttons, args.FirstOrDefault() as GameObject, c.GetType().Name + "." + name);
 		m.Invoke(c, args);
 		Frame();
 	}
 
-	static object Convert(string s, Type type, Component c)
+	/// <summary>A click reaches a button (the GameObject argument, when given) only when it is shown with its collider on.</summary>
+	static void Tap(List<GameObject> buttons, GameObject tapped, string handler)
+	{
+		if (tapped != null) buttons = buttons.Where(b => b == tapped).ToList();
+		if (buttons.Any(b => b.activeInHierarchy && (b.GetComponent<BoxCollider>() == null || b.GetComponent<BoxCollider>().enabled))) return;
+		if (buttons.Count == 0) throw new CommandError(tapped.name + " is no button calling " + handler);
+		throw new CommandError("button " + string.Join(", ", buttons.Select(PathOf)) + " (" + handler + ") is not shown or its collider is off");
+	}
+
+	static object Convert(string s, Type type, Component c, List<GameObject> buttons)
 	{
 		if (type == typeof(GameObject))
 		{
+			GameObject button = buttons.Where(o => o.name == s).OrderBy(o => o.activeInHierarchy ? 0 : 1).FirstOrDefault();
+			if (button != null) return button;
 			GameObject own = Hierarchy(c.gameObject).FirstOrDefault(o => o.name == s && o.activeInHierarchy);
 			GameObject go = own ?? Active().FirstOrDefault(o => o.name == s);
 			if (go == null) throw new CommandError("no active GameObject " + s);

@@ -18,8 +18,8 @@ public static class SelectScene
 		psm.lapchon = Fighters.Create(15);
 		psm.lapchon.name = "lapchon";
 		psm.lapchon.SetActive(false);
-		BattleScene.Btn(root, "StartBtn", "start_btn");
-		BattleScene.Btn(root, "BackBtn", "back_btn");
+		BattleScene.Btn(root, "StartBtn", "start_btn", "PlayerSelectManager.BtnStartClick");
+		BattleScene.Btn(root, "BackBtn", "back_btn", "PlayerSelectManager.BtnBackClick");
 	}
 
 	/// <summary>The scroll view with its inactive template entry, parked off centre (y 2) until a `center`.</summary>

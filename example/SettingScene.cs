@@ -13,15 +13,17 @@ public static class SettingScene
 		sm.soundLabel = Build.Label(ui, "SoundBtn/Label");
 		sm.reminderLabel = Build.Label(ui, "ReminderBtn/Label");
 		sm.languageLabel = Build.Label(ui, "LanguageBtn/Label");
-		foreach (string btn in new string[] { "SoundBtn", "ReminderBtn", "LanguageBtn", "CreditBtn", "BackBtn", "CreditRollBtn" })
-			Build.Button(ui, btn).spriteName = "btn";
+		string[] buttons = { "SoundBtn", "ReminderBtn", "LanguageBtn", "CreditBtn", "BackBtn", "CreditRollBtn" };
+		string[] handlers = { "SoundBtnClick", "ReminderBtnClick", "ChangeLanguage", "ShowCredit", "BackBtnClick", "ShowCreditRoll" };
+		for (int i = 0; i < buttons.Length; i++)
+			Build.Button(ui, buttons[i], "SettingManager." + handlers[i]).spriteName = "btn";
 		sm.creditRollBtn = ui.transform.Find("CreditRollBtn").gameObject;
 
 		// Language picker: a row template under the scroll view, copied once per language on first show
 		GameObject lang = sm.languageSelectWindow = Build.Child(ui, "LanguageSelectWindow", false);
 		GameObject scroll = Build.Child(lang, "Scroll");
 		scroll.AddComponent<UIScrollView>();
-		GameObject row = Build.Button(scroll, "Row").gameObject;
+		GameObject row = Build.Button(scroll, "Row", "LanguageSelectManager.SelectLanguage").gameObject;
 		Build.Label(row, "Label");
 		LanguageSelectManager lm = lang.AddComponent<LanguageSelectManager>();
 		lm.scrollTran = scroll.transform;

@@ -9,9 +9,9 @@ public static class TitleScene
 		Host.RegisterPrefab("Prefabs/LoginBonusWindow", LoginBonusWindow());
 	}
 
-	static UISprite Btn(GameObject parent, string path, string sprite)
+	static UISprite Btn(GameObject parent, string path, string sprite, string onClick)
 	{
-		UISprite s = Build.Button(parent, path);
+		UISprite s = Build.Button(parent, path, onClick);
 		s.spriteName = sprite;
 		return s;
 	}
@@ -26,20 +26,20 @@ public static class TitleScene
 		tm.coinLabel = Build.Label(root, "Coin/Label");
 		tm.versionLabel = Build.Label(root, "VersionLabel");
 		tm.footerBtn = new GameObject[] {
-			Btn(root, "Footer/Play1pBtn", "1p_btn").gameObject,
-			Btn(root, "Footer/Play2pBtn", "2p_btn").gameObject,
-			Btn(root, "Footer/CollectionBtn", "collection_btn").gameObject };
-		tm.treasureSprite = Btn(root, "Right/CoinTreasureBtn", "coin_g_icon_n");
+			Btn(root, "Footer/Play1pBtn", "1p_btn", "TitleManager.Play1pClick").gameObject,
+			Btn(root, "Footer/Play2pBtn", "2p_btn", "TitleManager.Play2pClick").gameObject,
+			Btn(root, "Footer/CollectionBtn", "collection_btn", "TitleManager.CollectionClick").gameObject };
+		tm.treasureSprite = Btn(root, "Right/CoinTreasureBtn", "coin_g_icon_n", "TitleManager.GoCoinGacha");
 		tm.treasureLabel = Build.Label(root, "Right/CoinTreasureBtn/Label");
 		tm.treasureTimeLabel = Build.Label(root, "Right/CoinTreasureBtn/TimeLabel", false);
-		tm.sausageGachaSprite = Btn(root, "Right/SausageGachaBtn", "sausage_g_icon_n");
-		tm.movieSprite = Btn(root, "Right/MovieBtn", "play_icon_n");
+		tm.sausageGachaSprite = Btn(root, "Right/SausageGachaBtn", "sausage_g_icon_n", "TitleManager.GoSausageGacha");
+		tm.movieSprite = Btn(root, "Right/MovieBtn", "play_icon_n", "TitleManager.PlayMovie");
 		tm.rightBtn = new GameObject[] { tm.treasureSprite.gameObject, tm.sausageGachaSprite.gameObject, tm.movieSprite.gameObject };
 		tm.leftBtn = new GameObject[] {
-			Btn(root, "Left/SettingBtn", "setting_btn").gameObject,
-			Btn(root, "Left/BuyGoldBtn", "shop_btn").gameObject,
-			Btn(root, "Left/NewsBtn", "news_btn").gameObject,
-			Btn(root, "Left/RankingBtn", "ranking_btn").gameObject };
+			Btn(root, "Left/SettingBtn", "setting_btn", "TitleManager.SettingBtnClick").gameObject,
+			Btn(root, "Left/BuyGoldBtn", "shop_btn", "TitleManager.GoBuyGold").gameObject,
+			Btn(root, "Left/NewsBtn", "news_btn", "TitleManager.NewsBtnClick").gameObject,
+			Btn(root, "Left/RankingBtn", "ranking_btn", "TitleManager.RederBordBtnClick").gameObject };
 		tm.crown = Build.Sprite(root, "Crown", false).gameObject;
 		tm.crown.GetComponent<UISprite>().spriteName = "crown";
 		Build.Sprite(root, "Crown/Glow", false).spriteName = "glow";
@@ -51,13 +51,13 @@ public static class TitleScene
 		Build.Label(item, "Title");
 		Build.Label(item, "Message");
 		nwm.newsPrefab = Host.Asset(item);
-		Btn(news, "CloseBtn", "close_btn");
+		Btn(news, "CloseBtn", "close_btn", "NewsWindowManager.CloseBtnClick");
 
 		GameObject mode = tm.modeSelectWindow = Build.Obj("ModeSelectWindow", root, false);
 		mode.AddComponent<ModeSelectWindowManager>();
-		Btn(mode, "LegacyModeBtn", "legacy_mode_btn");
-		Btn(mode, "OpenModeBtn", "open_mode_btn");
-		Btn(mode, "CloseBtn", "close_btn");
+		Btn(mode, "LegacyModeBtn", "legacy_mode_btn", "ModeSelectWindowManager.LegacyModeBtnClick");
+		Btn(mode, "OpenModeBtn", "open_mode_btn", "ModeSelectWindowManager.OpenModeBtnClick");
+		Btn(mode, "CloseBtn", "close_btn", "ModeSelectWindowManager.CloseBtnClick");
 
 		GameObject debug = Build.Obj("Debug", root);
 		DebugManager dm = debug.AddComponent<DebugManager>();
@@ -86,7 +86,7 @@ public static class TitleScene
 			Build.Sprite(day, "NoGet", false).spriteName = "noget";
 			w.bonusObjTran[i] = day.transform;
 		}
-		Btn(root, "GetBtn", "get_btn");
+		Btn(root, "GetBtn", "get_btn", "LoginBonusWindow.GetBtnClick");
 		return root;
 	}
 }

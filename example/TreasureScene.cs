@@ -28,7 +28,8 @@ public static class TreasureScene
 		move.camera3d = camera3d;
 		move.camera2d = camera2d;
 		tm.getCoinLabel = Build.Label(ui, "GetCoinLabel");
-		UISprite gacha = Build.Button(ui, "GoGachaBtn", false), back = Build.Button(ui, "GoTitleBtn", false);
+		UISprite gacha = Build.Button(ui, "GoGachaBtn", "TreasureManager.GoGacha", false);
+		UISprite back = Build.Button(ui, "GoTitleBtn", "TreasureManager.GoTitle", false);
 		gacha.spriteName = "gacha_btn";
 		back.spriteName = "back_btn";
 		tm.goGachaBtn = gacha.gameObject;

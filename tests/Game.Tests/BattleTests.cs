@@ -119,7 +119,9 @@ public class BattleTests : GameTest
 		Assert.True(bm.game2pWin.transform.Find("RetryBtn").gameObject.activeSelf);
 		Assert.Contains("[analytics] VS Mode {Winner=2}", output.ToString());
 
-		Cmd("call BattleManager BattleModeRetry", "call BattleManager BattleModeRetry", "wait 7");
+		Cmd("call BattleManager BattleModeRetry");
+		bm.BattleModeRetry();
+		Cmd("wait 7");
 		Assert.Equal(BattleManager.GameState.PLAY, bm.gameState);
 		Assert.Equal(bm.player1InputManager.MaxHp, bm.player1InputManager.Hp);
 		Cmd("call BattleManager BackBtn", "wait 1");

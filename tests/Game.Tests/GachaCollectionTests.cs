@@ -15,7 +15,7 @@ public class GachaCollectionTests : GameTest
 		Cmd("call GachaManager PlayGachaClick");
 		Assert.Equal("700", gacha.coinLabel.text);
 		Assert.Equal(1000, PlayerData.Instance.Coin);
-		Cmd("call GachaManager SkipClick", "wait 3");
+		Cmd("wait 0.2", "call GachaManager SkipClick", "wait 3");
 		Assert.Equal(700, PlayerData.Instance.Coin);
 		SausageData drawn = CommonConst.SAUSAGE_DATA_LIST.Single(d => d.Name == gacha.nameLabel.text);
 		Assert.Equal(drawn.MaxHp.ToString(), gacha.lifeLabel.text);
@@ -36,7 +36,8 @@ public class GachaCollectionTests : GameTest
 	{
 		PlayerPrefs.SetInt("Susage1", commons);
 		StartVeteran(0);
-		Cmd("call TitleManager GoSausageGacha", "wait 1");
+		Host.LoadScene("Gacha");
+		Cmd("wait 1");
 		Assert.Equal(rates, Find<GachaManager>().rateLabel.text);
 		Assert.False(Find<GachaManager>().playGachaBtn.activeSelf);
 	}
@@ -49,7 +50,8 @@ public class GachaCollectionTests : GameTest
 		PlayerPrefs.SetInt("Susage1", commonsBefore);
 		GameMain.sausageGachaGetNo = 1;
 		StartVeteran(0);
-		Cmd("call TitleManager GoSausageGacha", "wait 8");
+		Host.LoadScene("Gacha");
+		Cmd("wait 8");
 		GachaManager gacha = Find<GachaManager>();
 		Assert.Equal(rare, gacha.updateRateObj.transform.Find("UpRateRare").GetComponent<UILabel>().text);
 		Assert.Equal(epic, gacha.updateRateObj.transform.Find("UpRateEpic").GetComponent<UILabel>().text);
@@ -82,6 +84,26 @@ public class GachaCollectionTests : GameTest
 		Assert.Equal(2, PlayerData.Instance.GetSausageLevel(1));
 		Assert.Equal("Level Up\n400 Coins", detail.updateLabel.text);
 		Assert.False(detail.updateBtn.GetComponent<BoxCollider>().enabled);
+	}
+
+	[Fact]
+	public void WithoutTheCoinsNeitherTheDrawNorTheLevelUpCanBeTapped()
+	{
+		PlayerPrefs.SetInt("SusageLevel1", 1);
+		StartVeteran(199);
+		int fighters = CommonConst.SAUSAGE_DATA_LIST.Sum(d => PlayerData.Instance.GetSausageCount(d.No));
+		Host.LoadScene("Gacha");
+		Play.Command("call GachaManager PlayGachaClick");
+		Play.Run(8);
+		Assert.Contains("error: button UI Root/Panel/PlayGachaBtn (GachaManager.PlayGachaClick) is not shown", output.ToString());
+		Host.LoadScene("Collection");
+		Play.Command("call CollectionManager SelectSausage 0");
+		Play.Command("call DetailWindowManager UpdateSausageClick");
+		Assert.Contains("error: button UI Root/FrontRoot/DetailWindow/UpdateBtn (DetailWindowManager.UpdateSausageClick) is not shown", output.ToString());
+		Assert.DoesNotContain("exception:", output.ToString());
+		Assert.Equal(199, PlayerData.Instance.Coin);
+		Assert.Equal(1, PlayerData.Instance.GetSausageLevel(1));
+		Assert.Equal(fighters, CommonConst.SAUSAGE_DATA_LIST.Sum(d => PlayerData.Instance.GetSausageCount(d.No)));
 	}
 
 	[Fact]
@@ -121,7 +143,8 @@ public class GachaCollectionTests : GameTest
 		GameMain.sausageGachaGetNo = 25;
 		ClaimTodaysLoginBonus();
 		StartVeteran(0);
-		Cmd("call TitleManager GoSausageGacha", "wait 10");
+		Host.LoadScene("Gacha");
+		Cmd("wait 10");
 		GachaManager gacha = Find<GachaManager>();
 		Assert.True(gacha.sausageAllObj.activeSelf);
 		Assert.All(gacha.legendaryList, o => Assert.True(o.activeSelf));
