@@ -9,8 +9,9 @@ public class ClickTarget : MonoBehaviour
 
 	public bool Calls(Component c, string method)
 	{
+		string[] handlers = onClick.Split(' ');
 		for (Type t = c.GetType(); t != null; t = t.BaseType)
-			if (Array.IndexOf(onClick.Split(' '), t.Name + "." + method) >= 0) return true;
+			if (Array.IndexOf(handlers, t.Name + "." + method) >= 0) return true;
 		return false;
 	}
 }

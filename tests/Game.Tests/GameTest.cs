@@ -17,10 +17,16 @@ public abstract class GameTest : IDisposable
 	protected GameTest()
 	{
 		Host.Out = output;
+		Restart(null);
+	}
+
+	/// <summary>A fresh engine and game statics, as at a program start, with PlayerPrefs kept in prefsFile.</summary>
+	protected static void Restart(string prefsFile)
+	{
 		Host.Reset();
 		Host.WwwFolder = Path.Combine(Root, "stubs", "www");
 		Host.DebugBuild = false;
-		Host.PrefsFile = null;
+		Host.PrefsFile = prefsFile;
 		GameMain.playMode = PlayMode.SINGLE_MODE;
 		GameMain.gameMode = GameMode.NORMAL;
 		GameMain.player1Sausage = 0;

@@ -65,13 +65,7 @@ public class SettingsNewsBonusTests : GameTest
 			foreach (var (row, prefs, day, news) in new[] { ("0", file, "1 Day", "Login bonus"), ("1", file, "1日目", "ログインボーナス"), ("1", null, "1 Day", "Login bonus") })
 			{
 				Cmd("wait 1", "call TitleManager SettingBtnClick", "wait 1", "call SettingManager ChangeLanguage", "call LanguageSelectManager SelectLanguage " + row);
-				Host.Reset();
-				Host.PrefsFile = prefs;
-				Host.WwwFolder = Path.Combine(Root, "stubs", "www");
-				GameMain.isMasterLoad = false;
-				CommonConst.LOGIN_BONUS_LIST.Clear();
-				CommonConst.NEWS_LIST.Clear();
-				Scenes.RegisterAll();
+				Restart(prefs);
 				StartVeteran(0);
 				Cmd("wait 1");
 				Assert.Equal(day, Find<LoginBonusWindow>().bonusObjTran[0].Find("Label").GetComponent<UILabel>().text);
