@@ -307,11 +307,12 @@ public class GachaManager : ManagerBase<GachaManager> {
 		// among common, rare and epic.
 		commonRate = 100f - rareRate - epicRate;
 		// After a common draw, the gain is the difference between the rates before and after it.
-		// The old rate is rebuilt from commonCount-1, which assumes the drawn common was a new
-		// kind.
+		// The old rate is rebuilt from the kind count before the draw: one less only when the
+		// drawn common is now held once, i.e. was a new kind.
 		if (result != null && result.Rare == CommonConst.Rare.Common) {
-			float defaultRare = Mathf.Clamp (DEFAULT_GACHA_RATE [1] + ((RARE_UP_RATE) * (commonCount - 1)), 0f, MAX_RARE_RATE);
-			float defaultEpic = Mathf.Clamp (DEFAULT_GACHA_RATE [2] + ((EPIC_UP_RATE) * (commonCount - 1)), 0f, MAX_EPIC_RATE);
+			int prevCount = commonCount - (ManagerBase<PlayerData>.Instance.GetSausageCount(result.No) == 1 ? 1 : 0);
+			float defaultRare = Mathf.Clamp (DEFAULT_GACHA_RATE [1] + ((RARE_UP_RATE) * prevCount), 0f, MAX_RARE_RATE);
+			float defaultEpic = Mathf.Clamp (DEFAULT_GACHA_RATE [2] + ((EPIC_UP_RATE) * prevCount), 0f, MAX_EPIC_RATE);
 			// Example: commons going from 7 to 8 give 14-13.5=+0.5 rare; once both rates are
 			// capped, both gains are 0 and the labels stay blank.
 			upRareRateValue = ((Mathf.CeilToInt ((rareRate - defaultRare) * MAX_EPIC_RATE)) / MAX_EPIC_RATE);

@@ -5,7 +5,8 @@ public class HitAttack : MonoBehaviour
 
     /// <summary>
     /// Static, so one cooldown is shared by every HitAttack instance; a hit from either player
-    /// blocks hits from both until it runs out.
+    /// blocks hits from both until it runs out. Only player 1's instance, present in every
+    /// battle, counts it down, so it drops once a frame however many instances run.
     /// </summary>
     static float nextHitTime;
 
@@ -24,7 +25,7 @@ public class HitAttack : MonoBehaviour
 
     void Update()
     {
-        if(nextHitTime > 0) nextHitTime -= Time.deltaTime;
+        if(nextHitTime > 0 && this.gameObject.tag == "Player") nextHitTime -= Time.deltaTime;
     }
     void OnCollisionEnter(Collision collision)
     {

@@ -371,9 +371,10 @@ public class PlayerData : ManagerBase<PlayerData> {
 
         newsDate = DateTime.Parse("2000/01/01 00:00:00");
         if (PlayerPrefs.HasKey(KEY_NEWS_DAY)) {
-            // Unlike the timers below, this uses culture-dependent Parse with no fallback. A value
-            // that cannot be parsed throws here.
-            newsDate = DateTime.Parse(PlayerPrefs.GetString(KEY_NEWS_DAY));
+            // A value that cannot be read under the current culture keeps the year-2000 sentinel.
+            if (!DateTime.TryParse(PlayerPrefs.GetString(KEY_NEWS_DAY), out newsDate)) {
+                newsDate = DateTime.Parse("2000/01/01 00:00:00");
+            }
         }
 
         // Character 1 starts owned with count 1. A saved count for it replaces this in the loop
@@ -525,8 +526,8 @@ public class PlayerData : ManagerBase<PlayerData> {
         int count = 0;
         for (int i = 0; i < CommonConst.SAUSAGE_DATA_LIST.Length; i++) {
             if (CommonConst.SAUSAGE_DATA_LIST[i].Rare == rare) {
-                // This sums the owned counts, so duplicates of one character add more than 1 each.
-                count += GetSausageCount(CommonConst.SAUSAGE_DATA_LIST[i].No);
+                // Each owned character counts once, however many copies are held.
+                if (GetSausageCount(CommonConst.SAUSAGE_DATA_LIST[i].No) > 0) count++;
             }
         }
         return count;

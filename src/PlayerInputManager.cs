@@ -328,13 +328,12 @@ public class PlayerInputManager : MonoBehaviour {
           {
             if (playerKind == PlayerKind.PLAYER2 && GameMain.playMode == PlayMode.STORY && GameMain.gameMode == GameMode.UPDATE)
             {
-              // Bonus is a percentage of this frame's charge, rounded to an integer, so a small
-              // per-frame value can round the bonus to zero.
-              value += Mathf.RoundToInt(value * sausageData.CalcSkillValue(false, ManagerBase<BattleManager>.Instance.NpcLv) / 100);
+              // Bonus is a percentage of this frame's charge, kept fractional like the charge.
+              value += value * sausageData.CalcSkillValue(false, ManagerBase<BattleManager>.Instance.NpcLv) / 100;
             }
             else
             {
-              value += Mathf.RoundToInt(value * sausageData.CalcSkillValue(true, 0) / 100);
+              value += value * sausageData.CalcSkillValue(true, 0) / 100;
             }
             // The skill caption is shown once per instance; isShowSkill is never reset here.
             if (!isShowSkill)
@@ -371,11 +370,11 @@ public class PlayerInputManager : MonoBehaviour {
             {
               if (playerKind == PlayerKind.PLAYER2 && GameMain.playMode == PlayMode.STORY && GameMain.gameMode == GameMode.UPDATE)
               {
-                value += Mathf.RoundToInt(value * sausageData.CalcSkillValue(false, ManagerBase<BattleManager>.Instance.NpcLv) / 100);
+                value += value * sausageData.CalcSkillValue(false, ManagerBase<BattleManager>.Instance.NpcLv) / 100;
               }
               else
               {
-                value += Mathf.RoundToInt(value * sausageData.CalcSkillValue(true, 0) / 100);
+                value += value * sausageData.CalcSkillValue(true, 0) / 100;
               }
               if (!isShowSkill)
               {

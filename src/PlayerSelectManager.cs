@@ -149,7 +149,7 @@ public class PlayerSelectManager : MonoBehaviour {
 
 			// Stops if the panel is closed mid-fill. Fill is the calc stat divided by 600, 200 or
 			// 300.
-			while (nowTime <= maxTime && playerStatusObj.activeSelf) {
+			while (nowTime < maxTime && playerStatusObj.activeSelf) {
 				nowTime += Time.deltaTime;
 				if (nowTime > maxTime) {
 					nowTime = maxTime;
@@ -182,7 +182,7 @@ public class PlayerSelectManager : MonoBehaviour {
 			yield return null;
 			playerStatusObj.SetActive(true);
 
-			while (nowTime <= maxTime && playerStatusObj.activeSelf) {
+			while (nowTime < maxTime && playerStatusObj.activeSelf) {
 				nowTime += Time.deltaTime;
 				if (nowTime > maxTime) {
 					nowTime = maxTime;

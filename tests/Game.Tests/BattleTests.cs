@@ -158,6 +158,34 @@ public class BattleTests : GameTest
 	}
 
 	[Fact]
+	public void AHitBlocksTheNextOneForASecondWithBothFightersOnTheField()
+	{
+		BattleManager bm = StartBattle(PlayMode.BATTLE_MODE, GameMode.NORMAL, 1, 2);
+		float hp = bm.player2InputManager.Hp;
+		Cmd("press 1 0.3");
+		float afterFirst = bm.player2InputManager.Hp;
+		Assert.True(afterFirst < hp);
+		Cmd("wait 0.3", "press 1 0.3");
+		Assert.Equal(afterFirst, bm.player2InputManager.Hp);
+		Cmd("wait 1", "press 1 0.3");
+		Assert.True(bm.player2InputManager.Hp < afterFirst);
+	}
+
+	[Fact]
+	public void TheLowHpChargeSkillSpeedsUpTheGaugeByItsPercent()
+	{
+		// No 4 charges 50% faster at 30% HP or less.
+		BattleManager bm = StartBattle(PlayMode.BATTLE_MODE, GameMode.NORMAL, 4, 2);
+		PlayerInputManager player = bm.player1InputManager;
+		player.Damage(Mathf.RoundToInt(player.MaxHp * 0.8f));
+		player.gameObject.SendMessage("OnPress", true);
+		Play.Run(0.2f);
+		float power = player.Power;
+		Play.Run(0.3f);
+		Assert.Equal(player.PowerChargeSpeed * 0.3f * Time.timeScale * 1.5f, player.Power - power, 1);
+	}
+
+	[Fact]
 	public void AFallenFighterOnTheCollaboRigLosesWithoutAFault()
 	{
 		BattleManager bm = StartBattle(PlayMode.BATTLE_MODE, GameMode.NORMAL, 1, 37);
@@ -166,5 +194,12 @@ public class BattleTests : GameTest
 		Cmd("call BattleManager BattleModeRetry", "wait 7", "key U", "press 2 1.5", "wait 5");
 		Assert.Equal(BattleManager.GameState.PLAYER_2_WIN, bm.gameState);
 		Assert.DoesNotContain("Exception", output.ToString());
+
+		// Player 1 on the rig falls: the rig plays its knockout.
+		bm = StartBattle(PlayMode.BATTLE_MODE, GameMode.NORMAL, 37, 1);
+		Cmd("key U", "press 2 1.5", "wait 0.5");
+		Assert.Equal(BattleManager.GameState.PLAYER_2_WIN, bm.gameState);
+		Animator rig = bm.player1InputManager.Sausage.transform.parent.parent.parent.parent.GetComponent<Animator>();
+		Assert.Equal("ko", rig.LastTrigger);
 	}
 }

@@ -29,12 +29,15 @@ public class GachaCollectionTests : GameTest
 	}
 
 	[Theory]
-	[InlineData(0, "Common85% Rare10% Epic5%")]
-	[InlineData(1, "Common84.2% Rare10.5% Epic5.3%")]
-	[InlineData(50, "Common60% Rare30% Epic10%")]
-	public void RatesRiseWithOwnedCommonsUpToTheirCaps(int commons, string rates)
+	[InlineData(0, 1, "Common85% Rare10% Epic5%")]
+	[InlineData(1, 1, "Common84.2% Rare10.5% Epic5.3%")]
+	[InlineData(1, 50, "Common84.2% Rare10.5% Epic5.3%")]
+	[InlineData(15, 2, "Common73% Rare17.5% Epic9.5%")]
+	public void RatesRiseWithTheKindsOfCommonsOwned(int kinds, int copies, string rates)
 	{
-		PlayerPrefs.SetInt("Susage1", commons);
+		PlayerPrefs.SetInt("Susage1", 0);
+		foreach (SausageData common in CommonConst.SAUSAGE_DATA_LIST.Where(d => d.Rare == CommonConst.Rare.Common).Take(kinds))
+			PlayerPrefs.SetInt("Susage" + common.No, copies);
 		StartVeteran(0);
 		Host.LoadScene("Gacha");
 		Cmd("wait 1");
@@ -43,11 +46,11 @@ public class GachaCollectionTests : GameTest
 	}
 
 	[Theory]
-	[InlineData(1, "+0.5%", "+0.3%")]
-	[InlineData(60, "", "")]
-	public void DrawingACommonShowsWhatTheRatesGained(int commonsBefore, string rare, string epic)
+	[InlineData(0, "+0.5%", "+0.3%")]
+	[InlineData(1, "", "")]
+	public void DrawingACommonShowsWhatTheRatesGained(int copiesBefore, string rare, string epic)
 	{
-		PlayerPrefs.SetInt("Susage1", commonsBefore);
+		PlayerPrefs.SetInt("Susage2", copiesBefore);
 		GameMain.sausageGachaGetNo = 1;
 		StartVeteran(0);
 		Host.LoadScene("Gacha");
