@@ -646,7 +646,7 @@ public class BattleManager : ManagerBase<BattleManager>
     //姿労モードの場合
     private void NpcRandomSelect()
     {
-        if(GameMain.playMode == PlayMode.UPDATE_MODE)
+        if(GameMain.playMode == PlayMode.SINGLE_MODE)
         {
             List<SausageData> randomSelectSausage = new List<SausageData>();
             //ボスの場合
@@ -801,7 +801,7 @@ public class BattleManager : ManagerBase<BattleManager>
         }
 
         //一人プレイのみ
-        if(GameMain.playMode == PlayMode.UPDATE_MODE || 
+        if(GameMain.playMode == PlayMode.SINGLE_MODE || 
             GameMain.playMode == PlayMode.COLLABO_MODE)
         {
             tutorial1p.SetActive(true);
@@ -837,7 +837,7 @@ public class BattleManager : ManagerBase<BattleManager>
         player2NameLabel.text = CommonConst.SAUSAGE_DATA_LIST[GameMain.player2Sausage].Name;
         player1KindLabel.text = CommonFunc.GetLocalizeText("Player1");
 
-        if ((GameMain.playMode == PlayMode.UPDATE_MODE || GameMain.playMode == PlayMode.COLLABO_MODE))
+        if ((GameMain.playMode == PlayMode.SINGLE_MODE || GameMain.playMode == PlayMode.COLLABO_MODE))
         {
             player2KindLabel.text = CommonFunc.GetLocalizeText("CPU");
         }
@@ -878,7 +878,7 @@ public class BattleManager : ManagerBase<BattleManager>
             player2NameLabel.text += "  [FF3333]Lv" + (ManagerBase<PlayerData>.Instance.GetSausageLevel(player2InputManager.SausageNo) + 1);
         }
 
-        if (GameMain.playMode == PlayMode.UPDATE_MODE &&
+        if (GameMain.playMode == PlayMode.SINGLE_MODE &&
             GameMain.gameMode == GameMode.UPDATE && player2InputManager.ShowType == 1)
         {
             player2NameLabel.text += "  [FF3333]Lv" + (npcLv + 1);
@@ -1127,7 +1127,7 @@ public class BattleManager : ManagerBase<BattleManager>
         if (Debug.isDebugBuild)
         {           
             int lv = 0;
-            if (GameMain.playMode == PlayMode.UPDATE_MODE)
+            if (GameMain.playMode == PlayMode.SINGLE_MODE)
             {
                 lv = npcLv;
             }
@@ -1140,9 +1140,9 @@ public class BattleManager : ManagerBase<BattleManager>
             player2StatusLabel.text += "Hp" + player2InputManager.Hp + "\n";
             player2StatusLabel.text += "攻撃力" + player2InputManager.Attack + "\n";
             player2StatusLabel.text += "チャージ速度" + player2InputManager.PowerChargeSpeed + "\n";
-            if (GameMain.playMode == PlayMode.UPDATE_MODE)
+            if (GameMain.playMode == PlayMode.SINGLE_MODE)
             {
-                // In UPDATE_MODE the NPC's skill text uses npcLv, because it has no saved level.
+                // In SINGLE_MODE the NPC's skill text uses npcLv, because it has no saved level.
                 // SausageNo is 1-based, hence the minus 1.
                 player2StatusLabel.text += "スキル" + CommonFunc.GetSkillText(CommonConst.SAUSAGE_DATA_LIST[player2InputManager.SausageNo - 1], npcLv) + "\n";
             }

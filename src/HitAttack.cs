@@ -193,7 +193,7 @@ public class HitAttack : MonoBehaviour
         {
             // Only the computer-controlled player 2 in this mode uses the level-scaled skill
             // value; every other case uses the fixed value.
-            if (isPlayer1 == false && GameMain.playMode == PlayMode.BATTLE_NPC && GameMain.gameMode == GameMode.UPDATE)
+            if (isPlayer1 == false && GameMain.playMode == PlayMode.SINGLE_MODE && GameMain.gameMode == GameMode.UPDATE)
             {
                 result = Mathf.RoundToInt(damage * sausageData.CalcSkillValue(false,ManagerBase<BattleManager>.Instance.NpcLv) / 100.0f);
             }
@@ -214,7 +214,7 @@ public class HitAttack : MonoBehaviour
             // triggers.
             if (Mathf.RoundToInt(hpRate * 100) <= sausageData.ConditionValue)
             {
-                if (isPlayer1 == false && GameMain.playMode == PlayMode.BATTLE_NPC && GameMain.gameMode == GameMode.UPDATE)
+                if (isPlayer1 == false && GameMain.playMode == PlayMode.SINGLE_MODE && GameMain.gameMode == GameMode.UPDATE)
                 {
                     result =Mathf.RoundToInt(damage * sausageData.CalcSkillValue(false,ManagerBase<BattleManager>.Instance.NpcLv) / 100.0f);
                 }
@@ -241,7 +241,7 @@ public class HitAttack : MonoBehaviour
 
         if (fullAttackFlg == true && sausageData.ConditionType == 1)
         {
-            if (isPlayer1 == false && GameMain.playMode == PlayMode.BATTLE_NPC && GameMain.gameMode == GameMode.UPDATE)
+            if (isPlayer1 == false && GameMain.playMode == PlayMode.SINGLE_MODE && GameMain.gameMode == GameMode.UPDATE)
             {
                 result = Mathf.RoundToInt(damage * sausageData.CalcSkillValue(false,ManagerBase<BattleManager>.Instance.NpcLv) / 100.0f);
             }
@@ -259,7 +259,7 @@ public class HitAttack : MonoBehaviour
 
             if (Mathf.RoundToInt(hpRate * 100) <= sausageData.ConditionValue)
             {
-                if (isPlayer1 == false && GameMain.playMode == PlayMode.BATTLE_NPC && GameMain.gameMode == GameMode.UPDATE)
+                if (isPlayer1 == false && GameMain.playMode == PlayMode.SINGLE_MODE && GameMain.gameMode == GameMode.UPDATE)
                 {
                     result = Mathf.RoundToInt(damage * sausageData.CalcSkillValue(false,ManagerBase<BattleManager>.Instance.NpcLv) / 100.0f);
                 }

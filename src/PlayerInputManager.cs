@@ -247,7 +247,7 @@ public class PlayerInputManager : MonoBehaviour {
       if (playerKind == PlayerKind.PLAYER1)
       {
       
-        if(GameMain.playMode == PlayMode.STORY ||
+        if(GameMain.playMode == PlayMode.SINGLE_MODE ||
           GameMain.playMode == PlayMode.COLLABO_MODE)
         {
           ManagerBase<BattleManager>.Instance.gameState = BattleManager.GameState.RESULT_LOSE;
@@ -259,7 +259,7 @@ public class PlayerInputManager : MonoBehaviour {
       }
       else
       {
-        if (GameMain.playMode == PlayMode.STORY ||
+        if (GameMain.playMode == PlayMode.SINGLE_MODE ||
         GameMain.playMode == PlayMode.COLLABO_MODE)
         {
           ManagerBase<BattleManager>.Instance.gameState = BattleManager.GameState.RESULT_WIN;
@@ -326,7 +326,7 @@ public class PlayerInputManager : MonoBehaviour {
           // and triggers a threshold of 30.
           if (Mathf.RoundToInt( hpRate * 100) <= sausageData.ConditionValue)
           {
-            if (playerKind == PlayerKind.PLAYER2 && GameMain.playMode == PlayMode.STORY && GameMain.gameMode == GameMode.UPDATE)
+            if (playerKind == PlayerKind.PLAYER2 && GameMain.playMode == PlayMode.SINGLE_MODE && GameMain.gameMode == GameMode.UPDATE)
             {
               // Bonus is a percentage of this frame's charge, kept fractional like the charge.
               value += value * sausageData.CalcSkillValue(false, ManagerBase<BattleManager>.Instance.NpcLv) / 100;
@@ -351,11 +351,11 @@ public class PlayerInputManager : MonoBehaviour {
       }
 
 
-      // In story and collabo modes PLAYER2 is the NPC and charges every frame without a tap. This
+      // In single-player and collabo modes PLAYER2 is the NPC and charges every frame without a tap. This
       // block adds on top of the tap charge above, so a held tap would charge twice.
       if (playerKind == PlayerKind.PLAYER2)
       {
-        if (GameMain.playMode == PlayMode.STORY ||
+        if (GameMain.playMode == PlayMode.SINGLE_MODE ||
           GameMain.playMode == PlayMode.COLLABO_MODE)
         {
           tapTime += Time.deltaTime;
@@ -368,7 +368,7 @@ public class PlayerInputManager : MonoBehaviour {
             float hpRate = hp / maxHp;
             if (Mathf.RoundToInt(hpRate * 100) <= sausageData.ConditionValue)
             {
-              if (playerKind == PlayerKind.PLAYER2 && GameMain.playMode == PlayMode.STORY && GameMain.gameMode == GameMode.UPDATE)
+              if (playerKind == PlayerKind.PLAYER2 && GameMain.playMode == PlayMode.SINGLE_MODE && GameMain.gameMode == GameMode.UPDATE)
               {
                 value += value * sausageData.CalcSkillValue(false, ManagerBase<BattleManager>.Instance.NpcLv) / 100;
               }
@@ -456,7 +456,7 @@ public class PlayerInputManager : MonoBehaviour {
       sausage.GetComponent<SausageSetting>().hitRigid.gameObject.AddComponent<HitAttack>();
 
       //ストーリーの1Pパワーマックスにする
-      if (GameMain.playMode == PlayMode.STORY ||
+      if (GameMain.playMode == PlayMode.SINGLE_MODE ||
         GameMain.playMode == PlayMode.COLLABO_MODE)
       {
         gameObject.GetComponent<UISprite>().rightAnchor.absolute = 960;
@@ -488,7 +488,7 @@ public class PlayerInputManager : MonoBehaviour {
         sausage.GetComponent<SausageSetting>().hitRigid.gameObject.AddComponent<HitAttack>();
       }
 
-      if (GameMain.playMode == PlayMode.STORY ||
+      if (GameMain.playMode == PlayMode.SINGLE_MODE ||
         GameMain.playMode == PlayMode.COLLABO_MODE)
       {
         GetComponent<BoxCollider>().enabled = false;
@@ -519,7 +519,7 @@ public class PlayerInputManager : MonoBehaviour {
     }
 
     //ソーセージのパラメータを決める
-    if (playerKind != PlayerKind.PLAYER1 || GameMain.playMode != PlayMode.STORY || ManagerBase<BattleManager>.Instance.WinCount == 0)
+    if (playerKind != PlayerKind.PLAYER1 || GameMain.playMode != PlayMode.SINGLE_MODE || ManagerBase<BattleManager>.Instance.WinCount == 0)
     {
       hp = maxHp;
     }

@@ -50,7 +50,7 @@ public class PlayerSelectManager : MonoBehaviour {
 
 		// In single-player mode the second player's selector is hidden entirely, so player2Sausage
 		// is not set here.
-		if (GameMain.playMode == PlayMode.SINGLE) {
+		if (GameMain.playMode == PlayMode.SINGLE_MODE) {
 			player2SelectView.transform.parent.gameObject.SetActive (false);
 		} else {
 			player2SelectView.transform.GetComponent<UICenterOnChild> ().onCenter += this.UpdatePageController;
