@@ -676,7 +676,7 @@ public class BattleManager : ManagerBase<BattleManager>
                 isBoss = false;
                 for (int i = 0; i < CommonConst.SAUSAGE_DATA_LIST.Length; i++)
                 {
-                    if ((int)CommonConst.SAUSAGE_DATA_LIST[i].Rare < 4)
+                    if (CommonConst.SAUSAGE_DATA_LIST[i].Rare < CommonConst.Rare.Legendary)
                     {
                         if (CommonConst.SAUSAGE_DATA_LIST[i].ShowType == 1)
                         {
@@ -762,7 +762,7 @@ public class BattleManager : ManagerBase<BattleManager>
         {
             // Only the light whose index equals the background's Time value is turned on; if Time
             // is outside lightList, every light turns off.
-            if(i == (int)bgData.Time)
+            if(i == bgData.Time)
             {                
                 lightList[i].SetActive(true);
             }

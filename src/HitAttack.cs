@@ -65,7 +65,7 @@ public class HitAttack : MonoBehaviour
 			}
 
             //スキル考慮
-            if (CommonConst.SAUSAGE_DATA_LIST[GameMain.player1Sausage].SkillType == 2)
+            if (CommonConst.SAUSAGE_DATA_LIST[GameMain.player1Sausage].SkillType == (int)CommonConst.SkillType.AttackUp)
             {
                 skillDamage = DamageUpSkillCheck(CommonConst.SAUSAGE_DATA_LIST[GameMain.player1Sausage], ManagerBase<BattleManager>.Instance.player1InputManager, damage, fullAttackFlg, true);
             }
@@ -74,7 +74,7 @@ public class HitAttack : MonoBehaviour
             // percentage of the boosted damage.
             damage += skillDamage;
 
-            if (CommonConst.SAUSAGE_DATA_LIST[GameMain.player2Sausage].SkillType == 4)
+            if (CommonConst.SAUSAGE_DATA_LIST[GameMain.player2Sausage].SkillType == (int)CommonConst.SkillType.DamageDown)
             {
                 skillDown = DamageDownSkillCheck(CommonConst.SAUSAGE_DATA_LIST[GameMain.player2Sausage], ManagerBase<BattleManager>.Instance.player2InputManager, damage, fullAttackFlg, false);
             }
@@ -112,14 +112,14 @@ public class HitAttack : MonoBehaviour
 				ManagerBase<SoundManager>.Instance.PlaySe( CommonConst.SAUSAGE_DATA_LIST[ GameMain.player1Sausage ].HitSe2 );
 			}
 
-            if (CommonConst.SAUSAGE_DATA_LIST[GameMain.player2Sausage].SkillType == 2)
+            if (CommonConst.SAUSAGE_DATA_LIST[GameMain.player2Sausage].SkillType == (int)CommonConst.SkillType.AttackUp)
             {
                 skillDamage = DamageUpSkillCheck(CommonConst.SAUSAGE_DATA_LIST[GameMain.player2Sausage], ManagerBase<BattleManager>.Instance.player2InputManager, damage, fullAttackFlg, false);
             }
 
             damage += skillDamage;
 
-            if (CommonConst.SAUSAGE_DATA_LIST[GameMain.player1Sausage].SkillType == 4)
+            if (CommonConst.SAUSAGE_DATA_LIST[GameMain.player1Sausage].SkillType == (int)CommonConst.SkillType.DamageDown)
             {
                 skillDown = DamageDownSkillCheck(CommonConst.SAUSAGE_DATA_LIST[GameMain.player1Sausage], ManagerBase<BattleManager>.Instance.player1InputManager, damage, fullAttackFlg, true);
             }
@@ -205,7 +205,7 @@ public class HitAttack : MonoBehaviour
 			if (isPlayer1) ManagerBase<BattleManager>.Instance.ShowSkillText(PlayerKind.PLAYER1,CommonFunc.GetLocalizeText( sausageData.SausageSkillName ));
 			else ManagerBase<BattleManager>.Instance.ShowSkillText(PlayerKind.PLAYER2,CommonFunc.GetLocalizeText( sausageData.SausageSkillName ));
         }
-        else if (sausageData.ConditionType == 2)
+        else if (sausageData.ConditionType == SkillConditionType.GOING_HP)
         {
             // If Hp and MaxHp are integers, this division gives 0 until Hp reaches MaxHp.
             float hpRate = inputManager.Hp / inputManager.MaxHp;
@@ -253,7 +253,7 @@ public class HitAttack : MonoBehaviour
 			if (isPlayer1) ManagerBase<BattleManager>.Instance.ShowSkillText(PlayerKind.PLAYER1,CommonFunc.GetLocalizeText( sausageData.SausageSkillName ));
 			else ManagerBase<BattleManager>.Instance.ShowSkillText(PlayerKind.PLAYER2,CommonFunc.GetLocalizeText( sausageData.SausageSkillName ));
         }
-        else if (sausageData.ConditionType == 2)
+        else if (sausageData.ConditionType == SkillConditionType.GOING_HP)
         {
             float hpRate = inputManager.Hp / inputManager.MaxHp;
 

@@ -319,7 +319,7 @@ public class PlayerInputManager : MonoBehaviour {
 
         //残りHpが一定以下のパワーチャージアップ
         if (sausageData.ConditionType == SkillConditionType.GOING_HP &&
-          sausageData.SkillType == SkillType.CHARGE)
+          sausageData.SkillType == (int)CommonConst.SkillType.Charge)
         {
           float hpRate = hp / maxHp;
           // HP ratio is rounded to whole percent before comparing, e.g. hp 29.6 of 100 gives 30
@@ -363,7 +363,7 @@ public class PlayerInputManager : MonoBehaviour {
 
           //残りHpが一定以下のパワーチャージアップ
           if (sausageData.ConditionType == SkillConditionType.GOING_HP &&
-            sausageData.SkillType == SkillType.CHARGE)
+            sausageData.SkillType == (int)CommonConst.SkillType.Charge)
           {
             float hpRate = hp / maxHp;
             if (Mathf.RoundToInt(hpRate * 100) <= sausageData.ConditionValue)
