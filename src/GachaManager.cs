@@ -297,12 +297,11 @@ public class GachaManager : ManagerBase<GachaManager> {
 		// Each owned common kind adds 0.5 to rare and 0.3 to epic. Example: 8 commons give rare
 		// 10+4=14 and epic 5+2.4=7.4.
 		rareRate += (RARE_UP_RATE * commonCount);
-		// Clamped to 0..30, then rounded up to one decimal place; MAX_EPIC_RATE (10) is used here
-		// as the x10 scale factor, not as a cap.
-		rareRate = ((Mathf.CeilToInt(Mathf.Clamp(rareRate, 0f, MAX_RARE_RATE) * MAX_EPIC_RATE))/MAX_EPIC_RATE);
+		// Clamped to 0..30, then rounded up to one decimal place.
+		rareRate = ((Mathf.CeilToInt(Mathf.Clamp(rareRate, 0f, MAX_RARE_RATE) * 10f))/10f);
 		epicRate += (EPIC_UP_RATE * commonCount);
 		// Epic is capped at 10; with 17 or more commons, 5+0.3*17=10.1 clamps to 10.
-		epicRate = ((Mathf.CeilToInt(Mathf.Clamp(epicRate, 0f, MAX_EPIC_RATE) * MAX_EPIC_RATE))/MAX_EPIC_RATE);
+		epicRate = ((Mathf.CeilToInt(Mathf.Clamp(epicRate, 0f, MAX_EPIC_RATE) * 10f))/10f);
 		// Common takes the remainder; legendary is never drawn by rate, since AnimStart only picks
 		// among common, rare and epic.
 		commonRate = 100f - rareRate - epicRate;
@@ -315,8 +314,8 @@ public class GachaManager : ManagerBase<GachaManager> {
 			float defaultEpic = Mathf.Clamp (DEFAULT_GACHA_RATE [2] + ((EPIC_UP_RATE) * prevCount), 0f, MAX_EPIC_RATE);
 			// Example: commons going from 7 to 8 give 14-13.5=+0.5 rare; once both rates are
 			// capped, both gains are 0 and the labels stay blank.
-			upRareRateValue = ((Mathf.CeilToInt ((rareRate - defaultRare) * MAX_EPIC_RATE)) / MAX_EPIC_RATE);
-			upEpicRateValue = ((Mathf.CeilToInt ((epicRate - defaultEpic) * MAX_EPIC_RATE)) / MAX_EPIC_RATE);
+			upRareRateValue = ((Mathf.CeilToInt ((rareRate - defaultRare) * 10f)) / 10f);
+			upEpicRateValue = ((Mathf.CeilToInt ((epicRate - defaultEpic) * 10f)) / 10f);
 		}
 		rateLabel.text = CommonFunc.GetLocalizeText("Common") + commonRate +
 			"% " + CommonFunc.GetLocalizeText("Rare") + rareRate +
