@@ -194,7 +194,7 @@ public class BattleManager : ManagerBase<BattleManager>
 
         gameTutorialWinObj.transform.Find("CoinGacha").gameObject.SetActive(true);
 
-        Analytics.CustomEvent("Tutorial", (Dictionary<string, object>)null);
+        Analytics.CustomEvent("Tutorial", null);
     }
 
     //勝利演出

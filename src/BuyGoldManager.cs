@@ -27,13 +27,12 @@ public class BuyGoldManager : ManagerBase<BuyGoldManager>
 
   public BuyGoldManager()
   {
-    Dictionary<int, CoinData> dic = new Dictionary<int, CoinData>();
-    dic.Add(1, new CoinData(120, 1000));
-    dic.Add(2, new CoinData(600, 7000));
-    dic.Add(3, new CoinData(1200, 20000));
-    dic.Add(4, new CoinData(2400, 50000));
-    dic.Add(5, new CoinData(6000, 150000));
-    coinList = dic;
+    coinList = new Dictionary<int, CoinData>();
+    coinList.Add(1, new CoinData(120, 1000));
+    coinList.Add(2, new CoinData(600, 7000));
+    coinList.Add(3, new CoinData(1200, 20000));
+    coinList.Add(4, new CoinData(2400, 50000));
+    coinList.Add(5, new CoinData(6000, 150000));
   }
 
   public override void Init()

@@ -114,7 +114,7 @@ public class CollectionManager : MonoBehaviour
 				continue;
 			}
 
-			GameObject templateObj = (GameObject)Instantiate (template);
+			GameObject templateObj = Instantiate (template);
 			// The object name holds the zero-based index; SelectSausage and DetailWindowManager
 			// parse it back and add 1 to get No.
 			templateObj.name = (sausageList [i].No - 1).ToString ();

@@ -522,9 +522,9 @@ public class GachaManager : ManagerBase<GachaManager> {
 				}
 			// Fill is stat divided by a fixed maximum (HP 600, speed 200, attack 300), scaled by
 			// elapsed time over 0.4s. Example: HP 300 ends at 0.5.
-			life.fillAmount = (((float)result.MaxHp / 600f) * nowTime / maxTime);
-			speed.fillAmount = (((float)result.PowerChargeSpeed / 200f) * nowTime / maxTime);
-			power.fillAmount = (((float)result.Attack / 300f) * nowTime / maxTime);
+			life.fillAmount = ((result.MaxHp / 600f) * nowTime / maxTime);
+			speed.fillAmount = ((result.PowerChargeSpeed / 200f) * nowTime / maxTime);
+			power.fillAmount = ((result.Attack / 300f) * nowTime / maxTime);
 
 				yield return null;
 			}
@@ -616,8 +616,7 @@ public class GachaManager : ManagerBase<GachaManager> {
 
 
 		// 止まるまで待機
-		int zoomInAnim = 0;
-		zoomInAnim = Animator.StringToHash ("Base Layer.ZoomIn");
+		int zoomInAnim = Animator.StringToHash ("Base Layer.ZoomIn");
 		bool flg = true;
 		while (flg) {
 			AnimatorStateInfo statusInfo = cameraAnimator.GetCurrentAnimatorStateInfo (0);

@@ -14,7 +14,7 @@ public class LanguageSelectManager : MonoBehaviour {
 			if(i == 0){
 				j = template;
 			}else{
-				j = Instantiate(template) as GameObject;
+				j = Instantiate(template);
 			}
 			// Reparenting can change scale, so it is reset to one.
 			j.transform.parent = scrollTran;

@@ -11,7 +11,7 @@ public abstract class ManagerBase<T> : MonoBehaviour where T : ManagerBase<T> {
 		get {
 			// A destroyed instance compares equal to null, so the next scene's manager is found again.
 			if(instance == null) {
-				instance = (T)FindObjectOfType(typeof(T));
+				instance = FindObjectOfType<T>();
 				if(instance == null) {
 					GameObject obj = new GameObject(typeof(T).Name);
 					DontDestroyOnLoad(obj);

@@ -11,7 +11,7 @@ public class NewsWindowManager : MonoBehaviour {
 
 		// Iterates from the end, so the last entry in NEWS_LIST comes first.
 		for (int i = CommonConst.NEWS_LIST.Count - 1; i >= 0; i--) {
-			GameObject obj = Instantiate(newsPrefab) as GameObject;
+			GameObject obj = Instantiate(newsPrefab);
 			obj.transform.parent = newsParent;
 			obj.transform.localScale = Vector3.one;
 			obj.transform.localPosition = Vector3.zero;

@@ -149,11 +149,9 @@ public class PlayerData : ManagerBase<PlayerData> {
     }
 
     public int GetNextCollaboMissionTime() {
-        int seconds = 0;
         // The result is negative once the time has passed. After a reset it is the large negative
         // distance from the year-2000 sentinel.
-        seconds = (int)(collaboMissionNextTime - DateTime.Now).TotalSeconds;
-        return seconds;
+        return (int)(collaboMissionNextTime - DateTime.Now).TotalSeconds;
     }
 
     public void CollaboMissionStart() {
@@ -267,22 +265,18 @@ public class PlayerData : ManagerBase<PlayerData> {
     /// 次回大お宝獲得時間までの秒数を取得する
     /// </summary>
     public int GetNextTreasureTime() {
-        int seconds = 0;
         // A value of zero or less means the chest can be collected now. The year-2000 default
         // makes a fresh install ready.
-        seconds = (int)(nextGetTreasureTime - DateTime.Now).TotalSeconds;
-        return seconds;
+        return (int)(nextGetTreasureTime - DateTime.Now).TotalSeconds;
     }
 
     /// <summary>
     /// 次回動画終了時間までの秒数を取得する
     /// </summary>
     public int GetNextMovieTime() {
-        int seconds = 0;
         // The same rule applies to the ad cooldown: zero or less means another ad reward is
         // available.
-        seconds = (int)(nextMovieTime - DateTime.Now).TotalSeconds;
-        return seconds;
+        return (int)(nextMovieTime - DateTime.Now).TotalSeconds;
     }
 
 

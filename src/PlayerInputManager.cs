@@ -26,7 +26,7 @@ public class PlayerInputManager : MonoBehaviour {
   [SerializeField]
   private SausageData sausageData;
 
-  [HeaderAttribute("現在のソーセージのデータ")]
+  [Header("現在のソーセージのデータ")]
   private float maxHp;
   [SerializeField]
   private float hp;
@@ -417,7 +417,7 @@ public class PlayerInputManager : MonoBehaviour {
       return;
     }
     //プレイヤープレファブ設定
-    playerObj = Instantiate(player, playerPosition, player.transform.rotation) as GameObject;
+    playerObj = Instantiate(player, playerPosition, player.transform.rotation);
     if (playerKind == PlayerKind.PLAYER1)
     {
       playerObj.name = "player1";

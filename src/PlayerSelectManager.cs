@@ -87,7 +87,6 @@ public class PlayerSelectManager : MonoBehaviour {
 	/// 個別のソーセージのセットアップ
 	/// </summary>
 	private void CreateSausage(Transform parent,GameObject template,SausageData data){
-		int sausaheNo = data.No;
 		GameObject newObj = Instantiate (template);
 		// Named with the 0-based list index; UpdatePageController parses this name back into the
 		// player's choice, so the name must stay numeric.
@@ -116,7 +115,7 @@ public class PlayerSelectManager : MonoBehaviour {
 		sausage.transform.localPosition = new Vector3 (0f, 0f, 0f);
 
 		// ++スケアワームとバンビソーセージ＆ハゲワシの場合
-		if (data.No == 33 || data.No == 40 || sausaheNo == 41) {
+		if (data.No == 33 || data.No == 40 || data.No == 41) {
 			newObj.transform.Find ("Sausage/PlayerSausage/PlayerSausage/fork").gameObject.SetActive (false);
 			newObj.transform.Find ("Sausage/PlayerSausage/PlayerSausage/kushi").gameObject.SetActive (true);
 		}
@@ -156,9 +155,9 @@ public class PlayerSelectManager : MonoBehaviour {
 				}
 
 				playerStatusTran.Find("Bar").GetComponent<UISprite>().fillAmount = (nowTime / maxTime);
-				playerStatusTran.Find("LifeGauge").GetComponent<UISprite>().fillAmount = ((float)CommonConst.SAUSAGE_DATA_LIST [sausageNo].CalcMaxHp / 600f) * nowTime / maxTime;
-				playerStatusTran.Find("SpeedGauge").GetComponent<UISprite>().fillAmount = ((float)CommonConst.SAUSAGE_DATA_LIST [sausageNo].CalcPowerChargeSpeed / 200f) * nowTime / maxTime;
-				playerStatusTran.Find("PowerGauge").GetComponent<UISprite>().fillAmount = ((float)CommonConst.SAUSAGE_DATA_LIST [sausageNo].CalcAttack / 300f) * nowTime / maxTime;
+				playerStatusTran.Find("LifeGauge").GetComponent<UISprite>().fillAmount = (CommonConst.SAUSAGE_DATA_LIST [sausageNo].CalcMaxHp / 600f) * nowTime / maxTime;
+				playerStatusTran.Find("SpeedGauge").GetComponent<UISprite>().fillAmount = (CommonConst.SAUSAGE_DATA_LIST [sausageNo].CalcPowerChargeSpeed / 200f) * nowTime / maxTime;
+				playerStatusTran.Find("PowerGauge").GetComponent<UISprite>().fillAmount = (CommonConst.SAUSAGE_DATA_LIST [sausageNo].CalcAttack / 300f) * nowTime / maxTime;
 				yield return null;
 			}
 		}
@@ -189,9 +188,9 @@ public class PlayerSelectManager : MonoBehaviour {
 				}
 
 				playerStatusTran.Find("Bar").GetComponent<UISprite>().fillAmount = (nowTime / maxTime);
-				playerStatusTran.Find("LifeGauge").GetComponent<UISprite>().fillAmount = ((float)CommonConst.SAUSAGE_DATA_LIST [sausageNo].CalcMaxHp / 600f) * nowTime / maxTime;
-				playerStatusTran.Find("SpeedGauge").GetComponent<UISprite>().fillAmount = ((float)CommonConst.SAUSAGE_DATA_LIST [sausageNo].CalcPowerChargeSpeed / 200f) * nowTime / maxTime;
-				playerStatusTran.Find("PowerGauge").GetComponent<UISprite>().fillAmount = ((float)CommonConst.SAUSAGE_DATA_LIST [sausageNo].CalcAttack / 300f) * nowTime / maxTime;
+				playerStatusTran.Find("LifeGauge").GetComponent<UISprite>().fillAmount = (CommonConst.SAUSAGE_DATA_LIST [sausageNo].CalcMaxHp / 600f) * nowTime / maxTime;
+				playerStatusTran.Find("SpeedGauge").GetComponent<UISprite>().fillAmount = (CommonConst.SAUSAGE_DATA_LIST [sausageNo].CalcPowerChargeSpeed / 200f) * nowTime / maxTime;
+				playerStatusTran.Find("PowerGauge").GetComponent<UISprite>().fillAmount = (CommonConst.SAUSAGE_DATA_LIST [sausageNo].CalcAttack / 300f) * nowTime / maxTime;
 				yield return null;
 			}
 		}

@@ -120,8 +120,7 @@ public class TitleManager : MonoBehaviour {
 	}
 
 	private void ParseCsv(MasterKind masterKind, string text) {
-		string txt = text;
-		string[] lines = txt.Split("\n"[0]);
+		string[] lines = text.Split("\n"[0]);
 		string[] head = null;
 		string[] column = null;
 		for(int i = 0; i < lines.Length; i++) {
