@@ -34,7 +34,7 @@ public class PlayerInputManager : MonoBehaviour {
   private float power;
   private float attack;
   private float powerChargeSpeed;
-  private float swingPichValue;
+  private float swingPitchValue;
   private int destroyCount;
   private GameObject brenda;
 
@@ -63,7 +63,7 @@ public class PlayerInputManager : MonoBehaviour {
       return 100;
     }
   }
-  public float SwingPich
+  public float SwingPitch
   {
     get
     {
@@ -608,13 +608,13 @@ public class PlayerInputManager : MonoBehaviour {
   }
 
   /// <summary>
-  /// The volume parameter is ignored; the sound plays at SwingPich pitch.
+  /// The volume parameter is ignored; the sound plays at SwingPitch pitch.
   /// </summary>
   IEnumerator PlayDelaySound(string seName, float volume, float delay)
   {
     yield return new WaitForSeconds(delay);
 
-    ManagerBase<SoundManager>.Instance.PlaySe(seName, SwingPich, 1.0f);
+    ManagerBase<SoundManager>.Instance.PlaySe(seName, SwingPitch, 1.0f);
   }
 
   public void Action()
@@ -641,7 +641,7 @@ public class PlayerInputManager : MonoBehaviour {
       }
       else
       {
-        StartCoroutine(PlayDelaySound("Swing01@16", SwingPich, 0.7f));
+        StartCoroutine(PlayDelaySound("Swing01@16", SwingPitch, 0.7f));
       }
 
       if (power == MaxPower)
@@ -692,20 +692,20 @@ public class PlayerInputManager : MonoBehaviour {
         }
         else if (power == MaxPower)
         {
-          ManagerBase<SoundManager>.Instance.PlaySe("Swing01@16", SwingPich, 1.0f);
+          ManagerBase<SoundManager>.Instance.PlaySe("Swing01@16", SwingPitch, 1.0f);
         }
         else
         {
-          ManagerBase<SoundManager>.Instance.PlaySe("SwordAttack_01", SwingPich, 1.0f);
+          ManagerBase<SoundManager>.Instance.PlaySe("SwordAttack_01", SwingPitch, 1.0f);
         }
       }
       else if (power == MaxPower)
       {
-        ManagerBase<SoundManager>.Instance.PlaySe("Swing01@16", SwingPich, 1.0f);
+        ManagerBase<SoundManager>.Instance.PlaySe("Swing01@16", SwingPitch, 1.0f);
       }
       else
       {
-        ManagerBase<SoundManager>.Instance.PlaySe("SwordAttack_01", SwingPich, 1.0f);
+        ManagerBase<SoundManager>.Instance.PlaySe("SwordAttack_01", SwingPitch, 1.0f);
       }
 
       // Impulse scales with charge, e.g. power 50 gives half of attackDir.
