@@ -643,7 +643,7 @@ public class BattleManager : ManagerBase<BattleManager>
         Init();
     }
 
-    //姿労モードの場合
+    //一人プレイの場合
     private void NpcRandomSelect()
     {
         if(GameMain.playMode == PlayMode.SINGLE_MODE)
@@ -865,7 +865,7 @@ public class BattleManager : ManagerBase<BattleManager>
         player1HpGauge2.fillAmount = (player1PrevHp / player1InputManager.MaxHp);
         player2HpGauge2.fillAmount = (player2PrevHp / player2InputManager.MaxHp);
 
-        //姿労モードのレベルラベルを表示
+        //育成モードのレベルラベルを表示
         if(GameMain.gameMode == GameMode.UPDATE && 
             GameMain.playMode != PlayMode.COLLABO_MODE && player1InputManager.ShowType == 1)
         {
